@@ -161,6 +161,7 @@ void Start ()
         {
             Shit_system.shit_mesh.GetComponent<AudioSource>().Stop();
             Shit_system.shits = false;
+            Interface.Shit_Save = false;
         }
 
         // Загаснуть буст
@@ -252,6 +253,7 @@ void Start ()
 
         Shit_system.Shit_time = Time.time + 15;
         Shit_system.shits = true;
+        Interface.Shit_Save = true;
     }
 
     // Буст скорости

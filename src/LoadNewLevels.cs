@@ -85,10 +85,10 @@ public class LoadNewLevels  : MonoBehaviour {
 						break;
 					    
 					 case "Electra":
-				print ("Electra_01");
-						Level_Num = PlayerPrefsX.GetIntArray("Level_Zamok_2");
+				print ("Rombu_01");
+						Level_Num = PlayerPrefsX.GetIntArray("Level_Zamok_3");
 						Level_Num[0] = 1;
-						PlayerPrefsX.SetIntArray("Level_Zamok_2",Level_Num);
+						PlayerPrefsX.SetIntArray("Level_Zamok_3",Level_Num);
 						PlayerPrefs.SetInt("Continue", Application.loadedLevel + 1);
 						break;
 					
