@@ -91,6 +91,10 @@ namespace UnityEngine {
 		public static int loadedLevel;
 		public static string loadedLevelName;
 
+		public static void LoadLevel (int index) {
+			Engine.loading = Engine.Levels [index];
+		}
+
 		public static AsyncOperation LoadLevelAsync (string name) {
 			Engine.loading = name;
 			return new AsyncOperation ();
@@ -127,13 +131,31 @@ namespace UnityEngine {
 
 	// Draws into Engine.drawn. GUI rects are measured from the top left, touches from the bottom left.
 	public static class GUI {
+		// Where the open scroll view puts its content.
+		static Vector2 scrolled;
+
 		public static void Label (Rect position, string text) {
-			Engine.drawn.Add ((position, text));
+			Engine.drawn.Add ((new Rect (position.x + scrolled.x, position.y + scrolled.y, position.width, position.height), text));
 		}
 
+		public static void Box (Rect position, string text) {
+			Label (position, text);
+		}
+
+		// True when a touch begins inside it in this frame.
 		public static bool Button (Rect position, string text) {
 			Label (position, text);
-			return Input.touches.Any (t => t.phase == TouchPhase.Began && position.Contains (new Vector2 (t.position.x, Screen.height - t.position.y)));
+			Rect drawn = Engine.drawn [Engine.drawn.Count - 1].rect;
+			return Input.touches.Any (t => t.phase == TouchPhase.Began && drawn.Contains (new Vector2 (t.position.x, Screen.height - t.position.y)));
+		}
+
+		public static Vector2 BeginScrollView (Rect position, Vector2 scrollPosition, Rect viewRect) {
+			scrolled = new Vector2 (position.x - scrollPosition.x, position.y - scrollPosition.y);
+			return scrollPosition;
+		}
+
+		public static void EndScrollView () {
+			scrolled = Vector2.zero;
 		}
 	}
 }
