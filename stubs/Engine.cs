@@ -88,8 +88,8 @@ namespace UnityEngine {
 
 		// The message goes to the started (or, for Start, the not yet started) scripts of active objects.
 		static void SendAll (string message, bool started = true) {
-			foreach (MonoBehaviour b in objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToArray ())
-				if (b.started == started && b.enabled && b.gameObject.activeSelf && !b.destroyed) {
+			foreach (MonoBehaviour b in objects.Where (o => o.active).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToArray ())
+				if (b.started == started && b.enabled && b.gameObject.active && !b.destroyed) {
 					b.started = true;
 					Send (b, message, null);
 				}
@@ -108,7 +108,7 @@ namespace UnityEngine {
 		}
 
 		internal static Collider[] Colliders () {
-			return objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<Collider> ()).ToArray ();
+			return objects.Where (o => o.active).SelectMany (o => o.components.OfType<Collider> ()).ToArray ();
 		}
 
 		// A collider that comes into a trigger's sphere sends OnTriggerEnter to the trigger's scripts, once per entry.

@@ -44,7 +44,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform> ();
 		}
 
-		public bool activeSelf { get { return active; } }
 		public GameObject gameObject { get { return this; } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
 		public Collider collider { get { return GetComponent<Collider> (); } }
@@ -87,10 +86,8 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public Camera camera { get { return gameObject.camera; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
 
 		public T GetComponent<T> () where T : Component {
