@@ -317,22 +317,25 @@ void Start ()
 
         Vector3 currentPosition = transform.position;
         Collider[] cols = Physics.OverlapSphere (currentPosition, radius);
+        // A list that isn't empty yet belongs to a sequence that is still running.
+        bool running = Boomb_system.Object_For_Boom.Count != 0;
 
         GameObject boom = Instantiate(Boomb_system.Boom, transform.position, transform.rotation) as GameObject;
         boom.transform.parent = transform;
 
         foreach(Collider c in cols)
         {
-            // The bomb takes every rigidbody in range except objects tagged with Mask and bullets.
-            if(c &&  c.rigidbody && c.collider.gameObject.tag != Mask && c.collider.gameObject.tag != "Bullet")
+            // The bomb takes every rigidbody in range except objects tagged with Mask, bullets and
+            // objects already in the list.
+            if(c &&  c.rigidbody && c.collider.gameObject.tag != Mask && c.collider.gameObject.tag != "Bullet" && !Boomb_system.Object_For_Boom.Contains(c.collider.gameObject))
             {
                 Boomb_system.Object_For_Boom.Add(c.collider.gameObject);
             }
         }
 
         // If nothing was caught in the radius, no repeating call is started, so EachErBoom never
-        // runs on an empty list.
-        if(Boomb_system.Object_For_Boom.Count != 0)
+        // runs on an empty list. A running sequence goes on through the new objects.
+        if(!running && Boomb_system.Object_For_Boom.Count != 0)
         {
             i = 0;
             // Blows up one collected object every 0.1 seconds, starting at once. With 5 objects

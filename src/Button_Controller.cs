@@ -177,6 +177,8 @@ public class Button_Controller : MonoBehaviour
 						TherdPerson.noneActive = false;
 						B_Sys.Map_Camera (B_Sys.Map_system.Audio, B_Sys.Map_system.Camera_Game, B_Sys.Map_system.Camera_Map);
 						B_Sys.Map_system.Map_Select = false;
+						// The map key froze play when it opened the map.
+						Time.timeScale = 1;
 					}
 				}
 				// The full-map button only reacts while the map camera is selected. The same touch
@@ -292,6 +294,8 @@ public class Button_Controller : MonoBehaviour
 						TherdPerson.noneActive = false;
 						B_Sys.Map_Camera (B_Sys.Map_system.Audio, B_Sys.Map_system.Camera_Game, B_Sys.Map_system.Camera_Map);
 						B_Sys.Map_system.Map_Select = false;
+						// The map key froze play when it opened the map.
+						Time.timeScale = 1;
 					}
 				}
 				

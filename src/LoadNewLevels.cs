@@ -46,7 +46,7 @@ public class LoadNewLevels  : MonoBehaviour {
 			// Scene names are expected as World_Number, e.g. "Electra_07"; a name without "_" or a
 			// non-numeric number throws here.
 			string[] parts = Application.loadedLevelName.Split("_"[0]);
-			name = parts[0];
+			names = parts[0];
 			
 			
 			// Numbers 15, 30 and 0 count as a world's last level and take the switch below.
@@ -73,7 +73,7 @@ public class LoadNewLevels  : MonoBehaviour {
 				}
 				
 			}else{
-			switch (name){
+			switch (names){
 					
 					 case "Fly":
 				print ("Electra_01");
