@@ -185,8 +185,8 @@ void Start ()
         {
             // The full view lasts 5 seconds of real time and is checked in Update.
             MapFull_system.timer = Time.realtimeSinceStartup + 5;
-            Map_Cam.camera.GetComponent<Map_Cam_Nav>().player = GameObject.Find("Target").transform;
-            Map_Cam.camera.transform.position = GameObject.FindGameObjectWithTag("Map").transform.position;
+            Map_Cam.GetComponent<Map_Cam_Nav>().player = GameObject.Find("Target").transform;
+            Map_Cam.transform.position = GameObject.FindGameObjectWithTag("Map").transform.position;
             // The orthographic size goes to 400 for the whole-map view. It returns to 100 for
             // normal tracking.
             Map_Cam.camera.orthographicSize = 400;
@@ -194,9 +194,9 @@ void Start ()
         }
         else
         {
-            Map_Cam.camera.GetComponent<Map_Cam_Nav>().player = GameObject.FindGameObjectWithTag("Player").transform;
+            Map_Cam.GetComponent<Map_Cam_Nav>().player = GameObject.FindGameObjectWithTag("Player").transform;
             // Puts the map camera 50 units above the player.
-            Map_Cam.camera.transform.position = new Vector3(GameObject.FindGameObjectWithTag("Player").transform.position.x, GameObject.FindGameObjectWithTag("Player").transform.position.y + 50,GameObject.FindGameObjectWithTag("Player").transform.position.z);
+            Map_Cam.transform.position = new Vector3(GameObject.FindGameObjectWithTag("Player").transform.position.x, GameObject.FindGameObjectWithTag("Player").transform.position.y + 50,GameObject.FindGameObjectWithTag("Player").transform.position.z);
             Map_Cam.camera.orthographicSize = 100;
             pos = false;
         }
@@ -281,30 +281,29 @@ void Start ()
     }
 
     // Режим прозрачности
-	public void Hide_Activate(GameObject audio,float radius,GameObject boom,string Mask)
+	public void Hide_Activate(GameObject audio,float radius,GameObject hide,string Mask)
     {
         GameObject prefab = Instantiate(audio, transform.position, transform.rotation) as GameObject;
         prefab.transform.parent = FlySys.transform;
 
-        GameObject booms = Instantiate(boom, transform.position, transform.rotation) as GameObject;
-        booms.transform.parent = transform;
+        GameObject effect = Instantiate(hide, transform.position, transform.rotation) as GameObject;
+        effect.transform.parent = transform;
 
         // Both material slots get the same see-through material. Assigning the array replaces
         // every material on the renderer.
         Material[] material = new Material[2];
 
-        Vector3 currentPosition = transform.position;
-        Collider[] cols = Physics.OverlapSphere (currentPosition, radius);
+        Collider[] cols = Physics.OverlapSphere (transform.position, radius);
         
         foreach(Collider c in cols)
         {
             // Only rigidbody objects tagged with Mask are made see-through, and each must carry a
             // Hide_Object component.
-            if(c &&  c.rigidbody && c.collider.gameObject.tag == Mask)
+            if(c &&  c.rigidbody && c.gameObject.tag == Mask)
             {
-                material[0] = c.collider.gameObject.GetComponent<Hide_Object>().Hid_Mat;
-                material[1] = c.collider.gameObject.GetComponent<Hide_Object>().Hid_Mat;
-                c.collider.gameObject.renderer.materials = material;
+                material[0] = c.gameObject.GetComponent<Hide_Object>().Hid_Mat;
+                material[1] = c.gameObject.GetComponent<Hide_Object>().Hid_Mat;
+                c.gameObject.renderer.materials = material;
             }
         }
     }
@@ -315,8 +314,7 @@ void Start ()
         GameObject prefab = Instantiate(audio, transform.position, transform.rotation) as GameObject;
         prefab.transform.parent = FlySys.transform;
 
-        Vector3 currentPosition = transform.position;
-        Collider[] cols = Physics.OverlapSphere (currentPosition, radius);
+        Collider[] cols = Physics.OverlapSphere (transform.position, radius);
         // A list that isn't empty yet belongs to a sequence that is still running.
         bool running = Boomb_system.Object_For_Boom.Count != 0;
 
@@ -327,9 +325,9 @@ void Start ()
         {
             // The bomb takes every rigidbody in range except objects tagged with Mask, bullets and
             // objects already in the list.
-            if(c &&  c.rigidbody && c.collider.gameObject.tag != Mask && c.collider.gameObject.tag != "Bullet" && !Boomb_system.Object_For_Boom.Contains(c.collider.gameObject))
+            if(c &&  c.rigidbody && c.gameObject.tag != Mask && c.gameObject.tag != "Bullet" && !Boomb_system.Object_For_Boom.Contains(c.gameObject))
             {
-                Boomb_system.Object_For_Boom.Add(c.collider.gameObject);
+                Boomb_system.Object_For_Boom.Add(c.gameObject);
             }
         }
 
@@ -347,24 +345,24 @@ void Start ()
 
     public void EachErBoom()
     {
-        GameObject prefabs = Instantiate(Boomb_system.Pos_Boom, Boomb_system.Object_For_Boom[i].transform.position, Boomb_system.Object_For_Boom[i].transform.rotation) as GameObject;
+        Instantiate(Boomb_system.Pos_Boom, Boomb_system.Object_For_Boom[i].transform.position, Boomb_system.Object_For_Boom[i].transform.rotation);
         // Destroy takes effect at the end of the frame, so the tag check below still reads the
         // object.
-        Destroy(Boomb_system.Object_For_Boom[i].gameObject);
+        Destroy(Boomb_system.Object_For_Boom[i]);
 
-        if(Boomb_system.Object_For_Boom[i].collider.gameObject.tag == "Enemy" || Boomb_system.Object_For_Boom[i].collider.gameObject.tag == "Shpere_Enemy")
+        if(Boomb_system.Object_For_Boom[i].tag == "Enemy" || Boomb_system.Object_For_Boom[i].tag == "Shpere_Enemy")
         {
             // Enemies score 100 to 149 and other objects score 10 to 24, because the int Range
             // excludes the upper bound.
-            int random5 = Random.Range(100,150);
-            Interface.score += random5;
-            Interface.ScoreAnim(random5);
+            int points = Random.Range(100,150);
+            Interface.score += points;
+            Interface.ScoreAnim(points);
         }
         else
         {
-            int random8 = Random.Range(10,25);
-            Interface.score += random8;
-            Interface.ScoreAnim(random8);
+            int points = Random.Range(10,25);
+            Interface.score += points;
+            Interface.ScoreAnim(points);
         }
 
         i++;
