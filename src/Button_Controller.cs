@@ -48,7 +48,7 @@ public class Button_Controller : MonoBehaviour
 		Boom_text.text = "" + PlayerPrefs.GetInt ("Boomb");
 		Hide_text.text = "" + PlayerPrefs.GetInt ("Hides");
 		Shits_text.text = "" + PlayerPrefs.GetInt ("Shits");
-		Energy_Shop_Count.guiText.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
+		Energy_Shop_Count.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
 	}
 
 	string info;
@@ -111,7 +111,6 @@ public class Button_Controller : MonoBehaviour
 						
 						B_Sys.Shit_Activate (B_Sys.Shit_system.Audio, B_Sys.Shit_system.Shit_time);
 					}
-					;
 					// Hide and bomb have no active-state guard, so each tap with stock left spends
 					// one more.
 					if (HideSave_Button.HitTest (Input.GetTouch (0).position) && PlayerPrefs.GetInt ("Hides") > 0) {
@@ -139,18 +138,17 @@ public class Button_Controller : MonoBehaviour
 					if (Energy_Button.HitTest (Input.GetTouch (0).position)) {
 						if (inter.Energy_count > 0) {
 							
-							float Health = 0;
 							// Energy converts one to one into missing health and never lifts
 							// health above MaxHealth. With MaxHealth 100, health 70 and 50 energy,
 							// health goes to 100 and energy to 20. With 10 energy, health goes to
 							// 80 and energy to 0.
-							Health = inter.MaxHealth - inter.health;
+							float missingHealth = inter.MaxHealth - inter.health;
 							
 							// When energy exactly equals the missing health, the else branch runs
 							// and gives the same result, with health full and energy at 0.
-							if (inter.Energy_count > Health) {
-								inter.Energy_count -= Health;
-								inter.health += Health;
+							if (inter.Energy_count > missingHealth) {
+								inter.Energy_count -= missingHealth;
+								inter.health += missingHealth;
 								PlayerPrefs.SetFloat ("Player_Energy", inter.Energy_count);
 							} else {
 								inter.health += inter.Energy_count;
@@ -161,7 +159,7 @@ public class Button_Controller : MonoBehaviour
 						}
 						// The label is refreshed from PlayerPrefs, not from inter.Energy_count,
 						// and the value is cast to int, so 19.6 energy shows as 19.
-						Energy_Shop_Count.guiText.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
+						Energy_Shop_Count.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
 					}
 				}
 
@@ -194,12 +192,11 @@ public class Button_Controller : MonoBehaviour
 		// GetKey is true on every frame the key is held. After the first frame health is full, so
 		// later frames move nothing while energy remains.
 		if (Input.GetKey (KeyCode.K) && inter.Energy_count > 0) {
-			float Health = 0;
-			Health = inter.MaxHealth - inter.health;
+			float missingHealth = inter.MaxHealth - inter.health;
 			
-			if (inter.Energy_count > Health) {
-				inter.Energy_count -= Health;
-				inter.health += Health;
+			if (inter.Energy_count > missingHealth) {
+				inter.Energy_count -= missingHealth;
+				inter.health += missingHealth;
 				PlayerPrefs.SetFloat ("Player_Energy", inter.Energy_count);
 			} else {
 				inter.health += inter.Energy_count;
@@ -207,7 +204,7 @@ public class Button_Controller : MonoBehaviour
 				PlayerPrefs.SetFloat ("Player_Energy", inter.Energy_count);
 			}
 			
-			Energy_Shop_Count.guiText.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
+			Energy_Shop_Count.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
 		}
 		
 		//для 2 тачей
@@ -266,12 +263,11 @@ public class Button_Controller : MonoBehaviour
 					if (Energy_Button.HitTest (Input.GetTouch (0).position) || Energy_Button.HitTest (Input.GetTouch (1).position)) {
 						if (inter.Energy_count > 0) {
 							
-							float Health = 0;
-							Health = inter.MaxHealth - inter.health;
+							float missingHealth = inter.MaxHealth - inter.health;
 							
-							if (inter.Energy_count > Health) {
-								inter.Energy_count -= Health;
-								inter.health += Health;
+							if (inter.Energy_count > missingHealth) {
+								inter.Energy_count -= missingHealth;
+								inter.health += missingHealth;
 								PlayerPrefs.SetFloat ("Player_Energy", inter.Energy_count);
 							} else {
 								inter.health += inter.Energy_count;
@@ -280,7 +276,7 @@ public class Button_Controller : MonoBehaviour
 							}
 							
 						}
-						Energy_Shop_Count.guiText.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
+						Energy_Shop_Count.text = "" + (int)PlayerPrefs.GetFloat ("Player_Energy");
 					}
 				}
 
