@@ -20,13 +20,13 @@ public class Force_Object : MonoBehaviour {
 	{
 		if (player != null) {
 			
-			float Distance = Vector3.Distance (player.position, this.transform.position);
+			float Distance = Vector3.Distance (player.position, transform.position);
 			
 			if (Distance < 120.0f && Physic_Active == false) {
-				this.transform.gameObject.AddComponent<Rigidbody> ();
-				this.transform.rigidbody.isKinematic = false;
-				this.transform.rigidbody.AddForce (100.0f, 100.0f, 100.0f);
-				this.transform.rigidbody.AddTorque (100.0f , 100.0f ,100.0f);
+				gameObject.AddComponent<Rigidbody> ();
+				rigidbody.isKinematic = false;
+				rigidbody.AddForce (100.0f, 100.0f, 100.0f);
+				rigidbody.AddTorque (100.0f , 100.0f ,100.0f);
 				
 				Physic_Active = true;
 				

@@ -10,7 +10,7 @@ public class LoadNewLevels  : MonoBehaviour {
 	private bool score_go;
 	
 	private int[] Level_Num = new int[15];
-	private string names = "";
+	private string world = "";
 	
 	public 		Interface 		Inter;
 	
@@ -26,7 +26,7 @@ public class LoadNewLevels  : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.collider.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			
 			// find out if the portal is pass and do it one time
@@ -45,8 +45,8 @@ public class LoadNewLevels  : MonoBehaviour {
 			
 			// Scene names are expected as World_Number, e.g. "Electra_07"; a name without "_" or a
 			// non-numeric number throws here.
-			string[] parts = Application.loadedLevelName.Split("_"[0]);
-			names = parts[0];
+			string[] parts = Application.loadedLevelName.Split('_');
+			world = parts[0];
 			
 			
 			// Numbers 15, 30 and 0 count as a world's last level and take the switch below.
@@ -73,7 +73,7 @@ public class LoadNewLevels  : MonoBehaviour {
 				}
 				
 			}else{
-			switch (names){
+			switch (world){
 					
 					 case "Fly":
 				print ("Electra_01");

@@ -15,8 +15,8 @@ public class Map_Cam_Nav : MonoBehaviour
 				 
 		        // Sits 50 units above the player and looks straight down, turning with the
 		        // player's heading.
-		        transform.position = new Vector3 (player.transform.position.x, player.transform.position.y + 50, player.transform.position.z); 
-		        transform.rotation = Quaternion.Euler(90, player.transform.eulerAngles.y, 0);
+		        transform.position = new Vector3 (player.position.x, player.position.y + 50, player.position.z); 
+		        transform.rotation = Quaternion.Euler(90, player.eulerAngles.y, 0);
 		}
     }
 }

@@ -44,9 +44,7 @@ namespace UnityEngine {
 			transform = AddComponent<Transform> ();
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Collider collider { get { return GetComponent<Collider> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 		public GUIText guiText { get { return GetComponent<GUIText> (); } }
@@ -86,9 +84,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public GUIText guiText { get { return gameObject.guiText; } }
 
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
